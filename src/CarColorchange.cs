@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class CarColorchange : MonoBehaviour {
+
+	// Use this for initialization
+	public Texture[] cartextures;
+	void Start () {
+
+		
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+	void OnEnable(){
+		
+		// Picks a random texture on every enable, so a reused vehicle gets a new colour.
+		this.GetComponent<MeshRenderer>().GetComponent<Renderer>().material.SetTexture("_MainTex", cartextures[Mathf.RoundToInt(Random.Range(0f, (float)(cartextures.Length - 1)))]);
+		
+		
+	}
+}
