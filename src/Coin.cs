@@ -5,10 +5,10 @@ public class Coin : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Seeds the count at 0 so the display has a value on first run.
-		if (PlayerPrefs.HasKey("coin")) {
+		if (PlayerPrefs.HasKey("totalcoin")) {
 			
 		} else {
-			PlayerPrefs.SetInt("coin", 0);
+			PlayerPrefs.SetInt("totalcoin", 0);
 		}
 
 		
@@ -17,6 +17,6 @@ public class Coin : MonoBehaviour {
 	/// Redrawn every physics step, so coin changes show without an event.
 	/// </summary>
 	void FixedUpdate(){
-		this.GetComponent<TextMesh>().text = "coin=" + PlayerPrefs.GetInt("coin");
+		this.GetComponent<TextMesh>().text = "coin=" + PlayerPrefs.GetInt("totalcoin");
 	}
 }

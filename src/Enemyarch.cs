@@ -138,6 +138,7 @@ public class Enemyarch : MonoBehaviour {
 
 
 	void SelfD() {
+		transform.gameObject.SetActive (false);
     }
 
 	void Enemyborn() {

@@ -67,10 +67,13 @@ public class Levelman : MonoBehaviour
 		newtile=tile[tileindex].transform;
 		newtile.position=new Vector3(0f,0f,nexttiledis+100f);
 	
-		// itemsrate cycles 0..10 and the lifesaverspawner counter cycles 0..200, once per tile;
-		// the counter is stored in PlayerPrefs, so its count carries across sessions.
+		// itemsrate cycles 0..10 and the lifesaverspawner counter cycles 0..200, once per tile; an
+		// item comes when itemsrate reaches 10 and a lifesaver when the counter reaches 200. The
+		// counter is stored in PlayerPrefs, so its count carries across sessions.
 		if(itemsrate==10){itemsrate=0;}else{itemsrate++;}
+		if(itemsrate==10){CreateItem();}
 		if(PlayerPrefs.GetInt("lifesaverspawner")==200){PlayerPrefs.SetInt("lifesaverspawner",0);}else{PlayerPrefs.SetInt("lifesaverspawner",PlayerPrefs.GetInt("lifesaverspawner")+1);}
+		if(PlayerPrefs.GetInt("lifesaverspawner")==200){CreateLivesaver();}
 		// Test to see if it can create a normal tile or a bridge..
 		if (newtile.tag=="tile")
 		{
@@ -89,7 +92,9 @@ public class Levelman : MonoBehaviour
 				 newtile.SendMessage("DestroyCollectable");	
 				 newtile.SendMessage("CreateEnemy");}
 			else
-			   {newtile.SendMessage("DestroyEnemy");}
+			   {newtile.SendMessage("DestroyEnemy");
+				newtile.SendMessage("DestroyCollectable");
+				CreateCollectable();}
 		}
 		else
 			CreateBridge();
@@ -113,7 +118,10 @@ public class Levelman : MonoBehaviour
 	}
 	private void CreateBridge()
 	{
+		// The tile's last bridge goes, so a reused tile holds one bridge only.
+		Destroyit();
 		Transform emyo=Instantiate(bridge,newtile.position,newtile.rotation) as Transform;
+		desobject=emyo.gameObject;
 		emyo.parent=newtile.transform;
 		emyo.transform.Translate(Vector3.right*place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))]);
 	}

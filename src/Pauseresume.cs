@@ -4,7 +4,7 @@ public class Pauseresume : MonoBehaviour {
 	public GameObject pmenu;
 	public GameObject gameui;
 	public GameObject mplayer;
-	GameObject resumetimer;
+	public GameObject resumetimer;
 	// Use this for initialization
 	void Start () {
 	
@@ -43,8 +43,7 @@ public class Pauseresume : MonoBehaviour {
     void OnApplicationFocus(bool focusStatus) {
     }
 	/// <summary>
-	/// Resumes without restoring the UI; resumetimer is never assigned here, so this needs it set
-	/// elsewhere before the call.
+	/// Resumes without restoring the UI, and hides the resume timer that the scene sets.
 	/// </summary>
 	public void Resumenow()
 	{

@@ -88,6 +88,7 @@ public class Playercntl : MonoBehaviour
 		bahubaali.GetComponent<Animation>().Play("bahubaaliidle1");
 		pbars.value=phealth;
 		scoreuitext.text=""+score;
+		coinuil=coinui.GetComponent<UILabel>();
 		Rotatetire.runbike=false;
 		adman=GameObject.Find("Admobman");
 		// playag and saveme are set just before reloading the scene and cleared here, so each one

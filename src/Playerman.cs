@@ -95,6 +95,10 @@ public class Playerman : MonoBehaviour
 			trig.gameObject.SetActive(false);
 			transform.parent.SendMessage("OnLifesaver");
 			break;
+		case "water":
+			// The ground beside a bridge: the player falls off.
+			transform.parent.SendMessage("BridgeMiss");
+			break;
 		}
 			
 		}
