@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine {
 
 	public static class Engine {
-		public const float fixedStep = 0.02f;
+		const float fixedStep = 0.02f;
 		/// <summary>The builders of the scenes that Application.LoadLevel may load, by name.</summary>
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static bool quit;

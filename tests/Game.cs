@@ -45,6 +45,11 @@ static class Game {
 		return Get<Playercntl>("Playermain");
 	}
 
+	/// <summary>A coin made from Levelman's prefab, as its coin lines are.</summary>
+	public static GameObject Coin () {
+		return ((Transform)UnityEngine.Object.Instantiate(Get<Levelman>("Level").collectables[0], new Vector3(), Quaternion.identity)).gameObject;
+	}
+
 	/// <summary>Puts the object on the rider's body, so their triggers meet in the next step.</summary>
 	public static void Meet (GameObject g) {
 		g.SetActive(true);

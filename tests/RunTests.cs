@@ -6,11 +6,6 @@ public class RunTests {
 
 	static Tileman Tile0 => Game.Get<Tileman>("Tile0");
 
-	static GameObject Coin () {
-		Transform coin = (Transform)Object.Instantiate(Game.Get<Levelman>("Level").collectables[0], new Vector3(), Quaternion.identity);
-		return coin.gameObject;
-	}
-
 	/// <summary>Kills the rider on an obstacle and waits for the game over.</summary>
 	static void Crash () {
 		Game.Meet(Tile0.obstacles[0]);
@@ -123,7 +118,7 @@ public class RunTests {
 	public void PickupsGiveCoinsPointsShieldFlightAndLifesavers () {
 		Playercntl pc = Game.Play();
 		Levelman level = Game.Get<Levelman>("Level");
-		GameObject coin = Coin();
+		GameObject coin = Game.Coin();
 		Game.Meet(coin);
 		Assert.False(coin.activeSelf);
 		Assert.Equal(1, Playercntl.coin);
@@ -225,7 +220,7 @@ public class RunTests {
 	[Fact]
 	public void SavemeSpendsALifesaverAndGoesOnWithTheScoreAndCoins () {
 		Game.Play();
-		Game.Meet(Coin());
+		Game.Meet(Game.Coin());
 		Crash();
 		int score = Playercntl.score;
 		Game.Click("Playermain", "SavemePlay");

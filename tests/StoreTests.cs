@@ -7,7 +7,7 @@ public class StoreTests {
 	public void PickedUpCoinsShowInTheRunAndTheStoreAndAPurchaseSpendsThem () {
 		Game.Play();
 		for (int i = 0; i < 3; i++) {
-			Game.Meet(((Transform)Object.Instantiate(Game.Get<Levelman>("Level").collectables[0], new Vector3(), Quaternion.identity)).gameObject);
+			Game.Meet(Game.Coin());
 		}
 		Assert.Equal("3", Game.Get<UILabel>("Coins").text);
 		Game.Click("UI", "Storeb");
