@@ -104,6 +104,13 @@ namespace UnityEngine {
 			return true;
 		}
 
+		/// <summary>Calls the method on every MonoBehaviour of the object; false when none has it.</summary>
+		internal static bool Tell (GameObject g, string method, object value) {
+			bool heard = false;
+			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList()) { heard |= Call(mb, method, value); }
+			return heard;
+		}
+
 		/// <summary>Awake (the first time) and OnEnable, for the object and its active children.</summary>
 		internal static void Wake (GameObject g) {
 			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList()) { Wake(mb); }
@@ -164,8 +171,8 @@ namespace UnityEngine {
 				}
 			}
 			foreach ((Collider a, Collider b) in now.Where(p => !touching.Contains(p)).ToList()) {
-				foreach (MonoBehaviour mb in a.gameObject.components.OfType<MonoBehaviour>().ToList()) { Call(mb, "OnTriggerEnter", b); }
-				foreach (MonoBehaviour mb in b.gameObject.components.OfType<MonoBehaviour>().ToList()) { Call(mb, "OnTriggerEnter", a); }
+				Tell(a.gameObject, "OnTriggerEnter", b);
+				Tell(b.gameObject, "OnTriggerEnter", a);
 			}
 			touching = new HashSet<(Collider, Collider)>(now.Where(p => Touches(p.Item1) && Touches(p.Item2)));
 		}

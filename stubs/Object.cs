@@ -79,11 +79,7 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage (string methodName, object value = null) {
-			bool heard = false;
-			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList()) {
-				heard |= Engine.Call(mb, methodName, value);
-			}
-			if (!heard) { Debug.Log("SendMessage " + methodName + " has no receiver! (" + name + ")"); }
+			if (!Engine.Tell(this, methodName, value)) { Debug.Log("SendMessage " + methodName + " has no receiver! (" + name + ")"); }
 		}
 
 		public static GameObject Find (string name) {
