@@ -83,7 +83,7 @@ public class Enemyarch : MonoBehaviour {
         }
 
         // The attack flag allows one strike per life, and Enemyborn clears it. The hit lands after
-        // one full "smhand1" clip length.
+        // one full "smhand1" clip length, unless the enemy dies first.
         if (!die && (enemydirz < 20f) && !attack && enemydirx<5f) {
 			
             attack = true;
@@ -108,6 +108,7 @@ public class Enemyarch : MonoBehaviour {
 	void Enemydie() {
 
         die = true;
+		CancelInvoke("Arrowshoot");
 		if (enmydir.magnitude>20f) {
 			
 			

@@ -37,7 +37,7 @@ public class Obstaclehammermon : MonoBehaviour {
 	}
 	/// <summary>
 	/// Reset on re-enable for pooled reuse; the static flag alternates so every other enabled
-	/// instance is shrunk.
+	/// instance is shrunk and the others are at full size.
 	/// </summary>
 	void OnEnable()
 	{
@@ -46,7 +46,7 @@ public class Obstaclehammermon : MonoBehaviour {
 		{
 			transform.parent.localScale=new Vector3(0.2f, 1f,0.2f);
 			lhs=false;
-		}else{lhs=true;}
+		}else{transform.parent.localScale=new Vector3(1f, 1f,1f); lhs=true;}
 		
 	}
 }

@@ -272,7 +272,7 @@ public class Playercntl : MonoBehaviour
 	}
 	void Jump()
 	{
-		if(bahubaali.GetComponent<Animation>().IsPlaying("horse_jump"))
+		if(horse.GetComponent<Animation>().IsPlaying("horse_jump"))
 		{
 			
 		}

@@ -136,6 +136,11 @@ namespace UnityEngine {
 			Engine.invokes.Add((this, methodName, Engine.time + time));
 		}
 
+		/// <summary>Drops this script's pending calls of the method.</summary>
+		public void CancelInvoke (string methodName) {
+			Engine.invokes.RemoveAll(v => v.mb == this && v.method == methodName);
+		}
+
 		internal override Component Clone () {
 			MonoBehaviour clone = (MonoBehaviour)base.Clone();
 			clone.awake = clone.started = false;

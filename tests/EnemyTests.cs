@@ -57,9 +57,12 @@ public class EnemyTests {
 		Engine.Step();
 		GameObject arch = Tile(0).enemys[1];
 		Enemyarch ea = arch.GetComponent<Enemyarch>();
+		Rider.position = arch.transform.position - new Vector3(0f, 0f, 10f);
+		Engine.Step();
 		arch.SendMessage("Enemydie");
 		Engine.Step(49);
 		Assert.True(arch.activeSelf);
+		Assert.False(ea.weapon.activeSelf);
 		Assert.True(ea.bikeragdoll.activeSelf);
 		Engine.Step(2);
 		Assert.False(arch.activeSelf);
@@ -76,6 +79,10 @@ public class EnemyTests {
 		Engine.Step();
 		GameObject[] hammers = { Tile(0).obstacles[2], Tile(2).obstacles[2] };
 		foreach (GameObject hammer in hammers) { hammer.SetActive(true); }
+		Assert.Single(hammers, h => h.transform.localScale.x == 0.2f);
+		foreach (GameObject hammer in hammers) { hammer.SetActive(false); }
+		hammers[1].SetActive(true);
+		hammers[0].SetActive(true);
 		Assert.Single(hammers, h => h.transform.localScale.x == 0.2f);
 		Animation swing = hammers[0].transform.GetChild(0).GetComponent<Obstaclehammermon>().weapon.GetComponent<Animation>();
 		Engine.Step(2);
