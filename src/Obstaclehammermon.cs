@@ -10,7 +10,7 @@ public class Obstaclehammermon : MonoBehaviour {
 	void Start () {
 	playermain=GameObject.FindWithTag("enemylookat").transform;
 	// Resets the parent's rotation, so the prefab's placement rotation is discarded.
-	transform.parent.eulerAngles=new Vector3(0f,0f,0f);
+	transform.parent.eulerAngles=Vector3.zero;
 	
 	}
 	Transform playermain;
@@ -46,7 +46,7 @@ public class Obstaclehammermon : MonoBehaviour {
 		{
 			transform.parent.localScale=new Vector3(0.2f, 1f,0.2f);
 			lhs=false;
-		}else{transform.parent.localScale=new Vector3(1f, 1f,1f); lhs=true;}
+		}else{transform.parent.localScale=Vector3.one; lhs=true;}
 		
 	}
 }

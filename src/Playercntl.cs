@@ -82,8 +82,8 @@ public class Playercntl : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays awake while playing.
-		Screen.sleepTimeout=-1;
+		// The screen stays awake while playing.
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		bahubaali.GetComponent<Animation>()["bahubaaliidle1"].speed=3;
 		bahubaali.GetComponent<Animation>().Play("bahubaaliidle1");
 		pbars.value=phealth;
@@ -501,7 +501,7 @@ public class Playercntl : MonoBehaviour
 		rollcam.SetActive(false);
 		mcam.SetActive(true);
 		
-		transform.position=new Vector3(0f,0f,0f);
+		transform.position=Vector3.zero;
 		bahubaali.SetActive(true);
 		bahubaali.GetComponent<Animation>().Play("bahubaaliidle1");
 		horse.GetComponent<Animation>().Play("horse_galloping");

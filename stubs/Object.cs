@@ -153,7 +153,7 @@ namespace UnityEngine {
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = new Vector3(1f, 1f, 1f);
+		public Vector3 localScale = Vector3.one;
 
 		/// <summary>Setting it keeps the world position and rotation.</summary>
 		public Transform parent {

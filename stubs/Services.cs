@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's services (Time, Input, PlayerPrefs, Application, Screen,
-// AudioListener, Debug). The host feeds the input frame by frame and names the prefs file.
+// SleepTimeout, AudioListener, Debug). The host feeds the input frame by frame and names the prefs file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -88,6 +88,10 @@ namespace UnityEngine {
 
 	public static class Screen {
 		public static int sleepTimeout;
+	}
+
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
 	}
 
 	public static class AudioListener {
