@@ -9,8 +9,8 @@ public class Addscript : MonoBehaviour {
 
 	const string INTERSTITIAL_ID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
 	static string outputMessage = string.Empty;
-	public static bool hidden = new bool();
-	public static bool closebanner = new bool();
+	public static bool hidden;
+	public static bool closebanner;
 	AdMobPlugin admob;
     public static int intershownum=3;
 

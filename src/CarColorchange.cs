@@ -19,7 +19,7 @@ public class CarColorchange : MonoBehaviour {
 	void OnEnable(){
 		
 		// Picks a random texture on every enable, so a reused vehicle gets a new colour.
-		this.GetComponent<MeshRenderer>().GetComponent<Renderer>().material.SetTexture("_MainTex", cartextures[Mathf.RoundToInt(Random.Range(0f, (float)(cartextures.Length - 1)))]);
+		GetComponent<Renderer>().material.SetTexture("_MainTex", cartextures[Mathf.RoundToInt(Random.Range(0f, cartextures.Length - 1f))]);
 		
 		
 	}

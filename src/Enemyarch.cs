@@ -139,7 +139,7 @@ public class Enemyarch : MonoBehaviour {
 
 
 	void SelfD() {
-		transform.gameObject.SetActive (false);
+		gameObject.SetActive (false);
     }
 
 	void Enemyborn() {

@@ -88,7 +88,7 @@ public class Enemyman : MonoBehaviour {
 
 	void SelfD(){
 		
-		transform.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 		
 	}
 	

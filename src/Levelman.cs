@@ -87,7 +87,7 @@ public class Levelman : MonoBehaviour
 			// logs an error.
 			newtile.SendMessage("CreateObstacle");	//creates the actual tile
 			newtile.SendMessage("CreateBuilding");
-			if (value == 2 || value < 2)
+			if (value <= 2)
 			{	Debug.Log("create enemyenemyrate = "+enemyrate);
 				 newtile.SendMessage("DestroyCollectable");	
 				 newtile.SendMessage("CreateEnemy");}
@@ -109,11 +109,11 @@ public class Levelman : MonoBehaviour
 		for(int i=1;i<8;i++)
 		{
 			Transform colc=Instantiate(collectables[Mathf.RoundToInt(Random.Range(0f, collectables.Length-1f))],newtile.position,newtile.rotation) as Transform;
-			colc.parent=newtile.transform;
+			colc.parent=newtile;
 			// Places seven collectables 3 units apart, at 10, 13, ... 28 along the tile, all in
 			// one lane.
-			colc.transform.Translate(Vector3.forward*((i*3)+7));
-			colc.transform.Translate(Vector3.right*place[plce]);
+			colc.Translate(Vector3.forward*((i*3)+7));
+			colc.Translate(Vector3.right*place[plce]);
 		}
 	}
 	private void CreateBridge()
@@ -122,8 +122,8 @@ public class Levelman : MonoBehaviour
 		Destroyit();
 		Transform emyo=Instantiate(bridge,newtile.position,newtile.rotation) as Transform;
 		desobject=emyo.gameObject;
-		emyo.parent=newtile.transform;
-		emyo.transform.Translate(Vector3.right*place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))]);
+		emyo.parent=newtile;
+		emyo.Translate(Vector3.right*place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))]);
 	}
 	private void CreateItem()
 	{
@@ -133,9 +133,8 @@ public class Levelman : MonoBehaviour
 	}
 	private void CreateLivesaver()
 	{
-		GameObject itemc=lifesaver;
-		itemc.SetActive(true);
-		itemc.transform.position=new Vector3(place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))],0f,35+newtile.position.z);
+		lifesaver.SetActive(true);
+		lifesaver.transform.position=new Vector3(place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))],0f,35+newtile.position.z);
 		
 	}
 }

@@ -30,15 +30,15 @@ public class Playerman : MonoBehaviour
 		if(Playercntl.death==false)
 		{
 			
-			switch(trig.GetComponent<Collider>().tag)
+			switch(trig.tag)
 		{
 		case "obstacle1":
 			// The trigger is made solid so the player physically stops against the obstacle.
-			trig.GetComponent<Collider>().GetComponent<BoxCollider>().isTrigger=false;
+			trig.GetComponent<BoxCollider>().isTrigger=false;
 			transform.parent.SendMessage("Ondie");
 			break;
 		case "obstacle2":
-			trig.GetComponent<Collider>().GetComponent<BoxCollider>().isTrigger=false;
+			trig.GetComponent<BoxCollider>().isTrigger=false;
 				transform.parent.SendMessage("Ondie");
 			break;
 		case "enemyarch":
@@ -63,7 +63,7 @@ public class Playerman : MonoBehaviour
 		case "enemyweapon":
 			// Disabling the weapon collider stops one swing from hitting the player more than
 			// once.
-			trig.GetComponent<Collider>().GetComponent<BoxCollider>().enabled=false;
+			trig.GetComponent<BoxCollider>().enabled=false;
 			if(transform.position.x>trig.transform.position.x)
 			{isleft=true;}else{isleft=false;}
 			if(Playercntl.playerattacking)

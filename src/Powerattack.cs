@@ -30,7 +30,7 @@ public class Powerattack : MonoBehaviour {
 
 	void OnTriggerEnter (Collider trig){
 
-		if (trig.GetComponent<Collider>().tag == "enemy" || trig.GetComponent<Collider>().tag == "enemyarch") {
+		if (trig.tag == "enemy" || trig.tag == "enemyarch") {
 			trig.gameObject.SendMessage ("Enemydie");
 
 			// Each enemy touched sends KillEnemy with 1000 to the parent.
@@ -40,7 +40,7 @@ public class Powerattack : MonoBehaviour {
 
 
 		// Arrows are only deactivated, so they can be enabled again.
-		if (trig.GetComponent<Collider>().tag == "arrow") {
+		if (trig.tag == "arrow") {
 			trig.gameObject.SetActive(false);
 			
 		}
