@@ -16,8 +16,8 @@ public class Enemyarch : MonoBehaviour {
     public GameObject vincent;
     public GameObject dirtbike;
     public GameObject bikeragdoll;
-    float enemydirx;
-    float enemydirz;
+    float enemydistx;
+    float enemydistz;
 	// Use this for initialization
 	void Start () {
 		// The weapon holds the Rigidbody; the enemy's own Rigidbody is not used.
@@ -49,12 +49,12 @@ public class Enemyarch : MonoBehaviour {
         // Steering applies within 40 units in z. Closer than 2 units sideways it edges away at 2
         // units/s, and farther than 2 it closes in at 7 units/s, so it hovers about 2 units beside
         // the player. At exactly 2 it does not move.
-        enemydirx = Mathf.Abs(transform.position.x-playermain.position.x);
-        enemydirz = Mathf.Abs(transform.position.z - playermain.position.z);
-        if (!die && enemydirz < 40f)
+        enemydistx = Mathf.Abs(transform.position.x-playermain.position.x);
+        enemydistz = Mathf.Abs(transform.position.z - playermain.position.z);
+        if (!die && enemydistz < 40f)
         {
             Debug.Log("enemy in range");
-            if (enemydirx < 2f)
+            if (enemydistx < 2f)
             {
 
                 if (transform.position.x > playermain.position.x)
@@ -66,7 +66,7 @@ public class Enemyarch : MonoBehaviour {
                     transform.Translate(Vector3.left * Time.deltaTime * 2f);
                 }
             }
-            if (enemydirx > 2f)
+            if (enemydistx > 2f)
             {
                 if (transform.position.x > playermain.position.x)
                 {
@@ -84,7 +84,7 @@ public class Enemyarch : MonoBehaviour {
 
         // The attack flag allows one strike per life, and Enemyborn clears it. The hit lands after
         // one full "smhand1" clip length, unless the enemy dies first.
-        if (!die && (enemydirz < 20f) && !attack && enemydirx<5f) {
+        if (!die && (enemydistz < 20f) && !attack && enemydistx<5f) {
 			
             attack = true;
 
@@ -158,16 +158,16 @@ public class Enemyarch : MonoBehaviour {
     {
         playermain.SendMessage("Enemyattack");
         
-        // With int arguments the max is excluded, so banum is 1 or 2, an even split between kick
-        // and punch.
-        float banum = Random.Range(1, 3);
+        // With int arguments the max is excluded, so randomvalue is 1 or 2, an even split between
+        // kick and punch.
+        float randomvalue = Random.Range(1, 3);
 
         // The weapon moves to the side facing the player: -0.8 when the enemy is to the player's
         // right.
         if (transform.position.x > playermain.position.x)
         {
             weapon.transform.localPosition = new Vector3(-0.8f, 1f, 0f);
-            if (banum > 1.5f)
+            if (randomvalue > 1.5f)
             {
                 vincent.GetComponent<Animation>().Play("left _kick");
             }
@@ -179,7 +179,7 @@ public class Enemyarch : MonoBehaviour {
         else
         {
             weapon.transform.localPosition = new Vector3(0.8f, 1f, 0f);
-            if (banum > 1.5f)
+            if (randomvalue > 1.5f)
             {
                 vincent.GetComponent<Animation>().Play("right _kick");
             }

@@ -105,7 +105,7 @@ public class Levelman : MonoBehaviour
 	{
 		// Rounding a float in 0..Length-1 makes the first and last lanes half as likely as the
 		// middle ones.
-		int plce=Mathf.RoundToInt(Random.Range(0f, place.Length-1f));
+		int lane=Mathf.RoundToInt(Random.Range(0f, place.Length-1f));
 		for(int i=1;i<8;i++)
 		{
 			Transform colc=Instantiate(collectables[Mathf.RoundToInt(Random.Range(0f, collectables.Length-1f))],newtile.position,newtile.rotation) as Transform;
@@ -113,17 +113,17 @@ public class Levelman : MonoBehaviour
 			// Places seven collectables 3 units apart, at 10, 13, ... 28 along the tile, all in
 			// one lane.
 			colc.Translate(Vector3.forward*((i*3)+7));
-			colc.Translate(Vector3.right*place[plce]);
+			colc.Translate(Vector3.right*place[lane]);
 		}
 	}
 	private void CreateBridge()
 	{
 		// The tile's last bridge goes, so a reused tile holds one bridge only.
 		Destroyit();
-		Transform emyo=Instantiate(bridge,newtile.position,newtile.rotation) as Transform;
-		desobject=emyo.gameObject;
-		emyo.parent=newtile;
-		emyo.Translate(Vector3.right*place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))]);
+		Transform newbridge=Instantiate(bridge,newtile.position,newtile.rotation) as Transform;
+		desobject=newbridge.gameObject;
+		newbridge.parent=newtile;
+		newbridge.Translate(Vector3.right*place[Mathf.RoundToInt(Random.Range(0f, place.Length-1f))]);
 	}
 	private void CreateItem()
 	{

@@ -6,7 +6,7 @@ using UnityEngine;
 public class Obstaclehammermon : MonoBehaviour {
 
 	// Use this for initialization
-	public static bool lhs=true; 
+	public static bool shrinknext=true; 
 	void Start () {
 	playermain=GameObject.FindWithTag("enemylookat").transform;
 	// Resets the parent's rotation, so the prefab's placement rotation is discarded.
@@ -42,11 +42,11 @@ public class Obstaclehammermon : MonoBehaviour {
 	void OnEnable()
 	{
 		attack=false;
-		if(lhs)
+		if(shrinknext)
 		{
 			transform.parent.localScale=new Vector3(0.2f, 1f,0.2f);
-			lhs=false;
-		}else{transform.parent.localScale=Vector3.one; lhs=true;}
+			shrinknext=false;
+		}else{transform.parent.localScale=Vector3.one; shrinknext=true;}
 		
 	}
 }
