@@ -70,8 +70,8 @@ namespace UnityEngine {
 			ForAll(mb => Call(mb, "Update"));
 			time += Time.deltaTime;
 			foreach (var due in invokes.Where(v => v.at <= time + 1e-6).OrderBy(v => v.at).ToList()) {
-				invokes.Remove(due);
-				if (!due.mb.gameObject.gone) { Call(due.mb, due.method); }
+				// A call that an earlier one in this frame cancelled is no longer listed and does not run.
+				if (invokes.Remove(due) && !due.mb.gameObject.gone) { Call(due.mb, due.method); }
 			}
 			Input.keysDown.Clear();
 			Input.touches.Clear();
