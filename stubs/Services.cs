@@ -1,5 +1,6 @@
 // Stands in for the Unity engine's services (Time, Input, PlayerPrefs, Application, Screen,
-// SleepTimeout, AudioListener, Debug). The host feeds the input frame by frame and names the prefs file.
+// SleepTimeout, AudioListener, Debug). The host feeds the input frame by frame and names the prefs
+// file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
